@@ -1,0 +1,62 @@
+using UnityEngine;
+using IgaworksUnityAOS;
+
+
+public class Adpopcon_Listener : MonoBehaviour {
+
+	public GameObject SENDGETGOLDOB;
+    int GetGoldTest;
+    public bool TestMode;
+
+    void OnGUI()
+    {
+        if (TestMode)
+        {
+            GUI.Label(new Rect(100 , 200, 100, 100), GetGoldTest.ToString());
+        }
+    }
+    void Awake()
+	{	
+        GetGoldTest = 0;
+		Debug.Log(":::::: AWAKE ::::::");
+		
+		IgaworksUnityPluginAOS.InitPlugin();
+
+        IgaworksUnityPluginAOS.Common.startApplication();
+		IgaworksUnityPluginAOS.Common.setClientRewardEventListener();
+		
+		IgaworksUnityPluginAOS.Adpopcorn.setAdpopcornOfferwallEventListener();
+		IgaworksUnityPluginAOS.OnClosedOfferwallPage = mOnClosedOfferwallPage;
+		
+		IgaworksUnityPluginAOS.OnGetRewardInfo = mOnGetRewardInfo;
+		IgaworksUnityPluginAOS.OnDidGiveRewardItemRequestResult = mOnDidGiveRewardItemRequestResult;		
+	}
+	
+	
+	private void mOnGetRewardInfo(string campaignkey, string campaignname, string quantity,string cv, string rewardkey)
+	{
+		Debug.Log(":::::: mOnGetRewardInfo :::::: RewardInfo >>>>> "+ campaignname  +" // "+ quantity);
+        GetGoldTest += int.Parse(quantity);
+		int c = int.Parse(quantity);
+
+        IgaworksUnityPluginAOS.Common.didGiveRewardItem(cv,rewardkey);
+
+        if (PlayerPrefs.GetInt(rewardkey) == 0)
+        {
+            SENDGETGOLDOB.SendMessage("GetGold", c);
+            PlayerPrefs.SetInt(rewardkey, 1);
+        }
+	}
+	
+	private void mOnDidGiveRewardItemRequestResult(bool isSuccess, string rewardkey)
+	{
+		Debug.Log(":::::: mOnDidGiveRewardItemRequestResult :::::: ");
+		Debug.Log(":::::: isSuccess >>>>> "+isSuccess);
+		Debug.Log(":::::: rewardkey >>>>> "+rewardkey);
+	}
+	
+	private void mOnClosedOfferwallPage()
+	{
+		IgaworksUnityPluginAOS.Common.getClientPendingRewardItems();
+	}
+}
