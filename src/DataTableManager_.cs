@@ -180,6 +180,8 @@ public class DataTableManager : MonoBehaviour
 	}
 }
 
+public delegate void AddDictionary(string[] str);
+
 public class MADUtils
 {
     /// <summary>

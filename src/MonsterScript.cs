@@ -125,7 +125,7 @@ public class MonsterScript : MonoBehaviour {
 		Bar_AS.SetActive(true);
 		
 		Bar_Lv.SetActive(true);
-		Bar_Lv.SendMessage("SetTextData",Game_Script.instance.Enemy_Data[Num].M_Lv);
+		Bar_Lv.SendMessage("SetTextData",Game_Script.instance.Player_Data[Num].M_Lv);
 		
 		AsBarValue = 0.0f;
 		StreamAS = 0;
