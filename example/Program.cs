@@ -62,7 +62,8 @@ public static class Host
 		for (float t = 0f; t < seconds; t += Engine.frameLength) Frame();
 	}
 
-	// One frame; then the scene the code asked for. "Loading" leads to the Game scene.
+	// One frame; then the scene the code asked for, and its first frame. "Loading" leads to the Game
+	// scene.
 	public static void Frame()
 	{
 		Engine.Frame();
@@ -71,6 +72,7 @@ public static class Host
 			string level = Application.levelToLoad;
 			Application.levelToLoad = null;
 			Load(level == "Loading" ? "Game" : level);
+			Engine.Frame();
 		}
 	}
 
@@ -195,7 +197,7 @@ public static class Host
 		Managers();
 		Add<Admob_Main>("Admob_Main").BannerAdmob = "banner-lobby";
 		FullAD full = Add<FullAD>("FullAD");
-		full.PersentAds = 30;
+		full.PersentAds = 100;
 		full.InterstitalADMOB = "interstitial-lobby";
 		Add<Out_Banner>("Out_Banner");
 		Adpopcon_Main pop = Add<Adpopcon_Main>("Adpopcon_Main");
@@ -298,7 +300,7 @@ public static class Host
 		Add<GoogleIAB_Listener>("Billing").SENDSHOPOB = shop.gameObject;
 
 		FullAD_Ingame ad = Add<FullAD_Ingame>("FullAD_Ingame");
-		ad.PersentAds = 50;
+		ad.PersentAds = 100;
 		ad.InterstitalADMOB = "interstitial-game";
 		ad.StartTimeAds = 30f;
 		ad.StreamTimeAds = 60f;

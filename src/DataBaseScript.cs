@@ -8,11 +8,11 @@ public class DataBaseScript : MonoBehaviour {
 	public static DataBaseScript instance;
 	
 	int[,] Price_Hero_Armor = {
-		{500, 2000, 8000, 0},
-		{600, 2400, 9600, 0},
-		{700, 2800, 11200, 0},
-		{800, 3200, 12800, 0},
-		{900, 3600, 14400, 0}
+		{200, 800, 3200, 0},
+		{240, 960, 3840, 0},
+		{280, 1120, 4480, 0},
+		{320, 1280, 5120, 0},
+		{360, 1440, 5760, 0}
 	};
 	int[] Value_Artipact = {5, 10, 5, 5, 5, 3, 5, 5, 2};
 	int[] Price_Artipact = {50, 50, 1, 1, 1, 2, 2, 2, 3};
