@@ -294,8 +294,8 @@ namespace UnityEngine
 	public class Animator : Component
 	{
 		public RuntimeAnimatorController runtimeAnimatorController;
-		public string trigger;
-		public void SetTrigger(string name) { trigger = name; }
+		// There is no animation to play here.
+		public void SetTrigger(string name) { }
 	}
 
 	public class AudioClip : Object
