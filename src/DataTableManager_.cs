@@ -158,7 +158,7 @@ public class DataTableManager : MonoBehaviour
 						MAP_M3 = Convert.ToInt32(str[5]), 
 						MAP_M4 = Convert.ToInt32(str[6]), 
 						MAP_M5 = Convert.ToInt32(str[7]),
-						MAP_ETC = Convert.ToInt32(str[7])
+						MAP_ETC = Convert.ToInt32(str[8])
 					});
 	}
 
@@ -190,7 +190,7 @@ public class MADUtils
     /// </summary>
     public static void CSVLoad(TextAsset csvFile, AddDictionary addDictionary)
     {
-        string[] mm = csvFile.text.Split('\n');
+        string[] mm = csvFile.text.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
         string[] sp = null;
         for (int cnt = 1; cnt < mm.Length; cnt++)
         {

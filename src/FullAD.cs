@@ -21,7 +21,7 @@ public class FullAD : MonoBehaviour {
         {
             int a = Random.Range(0, 100);
 
-            if (a <= PersentAds)
+            if (a < PersentAds)
             {
                 ActiveAds = true;
             }

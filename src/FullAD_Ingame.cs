@@ -40,7 +40,7 @@ public class FullAD_Ingame : MonoBehaviour {
         {
             int a = Random.Range(0, 100);
 
-            if (a <= PersentAds)
+            if (a < PersentAds)
 			     StartCoroutine("ReceiveAD");
 
             StartCoroutine("StreamTimeActiveAds_Interval");

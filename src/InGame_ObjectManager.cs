@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shared asset holder; the Hero_Ani_N arrays are indexed by that hero's rank from the save data.
+/// Shared asset holder; the Hero_Ani_N arrays are indexed by that hero's rank from the save data,
+/// and Enemy_Ani by monster id (0, an empty slot).
 /// </summary>
 public class InGame_ObjectManager : MonoBehaviour {
 	public static InGame_ObjectManager instance;

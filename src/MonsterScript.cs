@@ -81,7 +81,7 @@ public class MonsterScript : MonoBehaviour {
 	}
 	
     void ChangeAnimation() {
-        Mon_Ani_Img.runtimeAnimatorController = InGame_ObjectManager.instance.Enemy_Ani[Num];
+        Mon_Ani_Img.runtimeAnimatorController = InGame_ObjectManager.instance.Enemy_Ani[Game_Script.instance.Enemy_Data[Num].MonsterNum];
     }
 	
 	public void GetData(){

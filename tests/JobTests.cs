@@ -15,6 +15,10 @@ public class JobTests
 			Assert.Equal("Knight", DataTableManager.Instance.GetLanguageData(180));
 			PlayerPrefs.SetInt("Language", 6);
 			Assert.Equal("Вор", DataTableManager.Instance.GetLanguageData(184));
+			Assert.Equal(0, DataTableManager.Instance.refLevel[4].MAP_ETC);
+			int rows = 0;
+			MADUtils.CSVLoad(new TextAsset { text = "ID,MAP_LV\n1,1\n" }, str => rows++);
+			Assert.Equal(1, rows);
 		}
 	}
 
@@ -35,6 +39,7 @@ public class JobTests
 	{
 		using (Play p = new Play("Game"))
 		{
+			Assert.Equal("Enemy_1", Get<Animator>("Enemy0_Img").runtimeAnimatorController.name);
 			for (int i = 0; i < 3000 && Data.wave == 1; i++) Host.Frame();
 			Assert.True(Ob("Enemy0_Grave").activeSelf);
 			Assert.Equal(24, Data.gold);
