@@ -65,13 +65,13 @@ public class MonsterScript : MonoBehaviour {
 	void SetAsBar(){
 		// The bar width is the charge fraction. For example, StreamAS 30 with ATTIME 60 gives a
 		// half-width bar.
-		AsBarValue = (float)StreamAS / (float)Game_Script.instance.ATTIME;
+		AsBarValue = StreamAS / Game_Script.instance.ATTIME;
 		Bar_Red_AS.transform.localScale = new Vector3((AsBarValue),1.0f,1.0f);
 	}
 	
 	void SetHpBar(){
 		// HP can go below zero after a hit, so a negative ratio is clamped to an empty bar.
-		HpBarValue = (float)HP / (float)MaxHP;
+		HpBarValue = (float)HP / MaxHP;
 		
 		if (HpBarValue >= 0.0f){
 			Bar_Red.transform.localScale = new Vector3((HpBarValue),1.0f,1.0f);
@@ -176,7 +176,7 @@ public class MonsterScript : MonoBehaviour {
 
 				// Charge grows by AS per second. With AS 20 and ATTIME 100, the unit attacks every
 				// 5 seconds, and any charge past ATTIME is dropped by the reset.
-				StreamAS += Time.deltaTime * (int)AS;
+				StreamAS += Time.deltaTime * AS;
 				
 				if (StreamAS >= Game_Script.instance.ATTIME){
 					StreamAS = 0;
@@ -231,11 +231,11 @@ public class MonsterScript : MonoBehaviour {
 			
 			// Coins are split by decimal digit. GOLD 345 drops 3 of prefab 2, 4 of prefab 1 and 5
 			// of prefab 0. Only enemies drop coins.
-			int KEY3_INT = (int)GOLD/100;
-			int GOLD2_INT = ((int)GOLD-(KEY3_INT*100))/10;
-			int GOLD1_INT = (int)GOLD-(KEY3_INT*100)-(GOLD2_INT*10);
+			int GOLD3_INT = GOLD/100;
+			int GOLD2_INT = (GOLD-(GOLD3_INT*100))/10;
+			int GOLD1_INT = GOLD-(GOLD3_INT*100)-(GOLD2_INT*10);
 			
-			for (int i = 0; i < KEY3_INT; i++){
+			for (int i = 0; i < GOLD3_INT; i++){
 				
 				Vector3 RANDOM_POSITION = new Vector3(Random.Range(-0.2f,0.2f),Random.Range(-0.2f,0.2f),0.0f);
 				
