@@ -37,13 +37,12 @@ public class Adpopcon_Listener : MonoBehaviour {
 	{
 		Debug.Log(":::::: mOnGetRewardInfo :::::: RewardInfo >>>>> "+ campaignname  +" // "+ quantity);
         GetGoldTest += int.Parse(quantity);
-		int c = int.Parse(quantity);
 
         IgaworksUnityPluginAOS.Common.didGiveRewardItem(cv,rewardkey);
 
         if (PlayerPrefs.GetInt(rewardkey) == 0)
         {
-            SENDGETGOLDOB.SendMessage("GetGold", c);
+            SENDGETGOLDOB.SendMessage("GetGold", int.Parse(quantity));
             PlayerPrefs.SetInt(rewardkey, 1);
         }
 	}

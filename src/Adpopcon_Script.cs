@@ -16,8 +16,7 @@ public class Adpopcon_Script : MonoBehaviour {
         RewardManager.instance.GetData("FREE GEM : +" + getgoldint);
         DebugManager.instance.GetData("FREE GEM : +" + getgoldint);
         EffectManager.instance.AudioPlay(1);
-        string s = "GET " + getgoldint + " GEM";
-        EffectManager.instance.SystemMessage(s, 1);
+        EffectManager.instance.SystemMessage("GET " + getgoldint + " GEM", 1);
     }
     void OnGUI()
     {

@@ -43,8 +43,7 @@ public class DataTableManager : MonoBehaviour
 		
 		float damage = dam_0 + ((dam_0*w_lv)*0.1f*ITEM_RARITY_);
 		
-		float at_speed;
-		at_speed = refWeapon[w_num].ITEM_ATSPEED;
+		float at_speed = refWeapon[w_num].ITEM_ATSPEED;
 		
 		float[] WeaponData = new float[2];
 		WeaponData[0] = damage; 
@@ -190,12 +189,10 @@ public class MADUtils
     /// </summary>
     public static void CSVLoad(TextAsset csvFile, AddDictionary addDictionary)
     {
-        string[] mm = csvFile.text.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-        string[] sp = null;
-        for (int cnt = 1; cnt < mm.Length; cnt++)
+        string[] lines = csvFile.text.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+        for (int cnt = 1; cnt < lines.Length; cnt++)
         {
-            sp = mm[cnt].Split(',');
-            addDictionary(sp);
+            addDictionary(lines[cnt].Split(','));
         }
     }
 

@@ -19,9 +19,7 @@ public class FullAD : MonoBehaviour {
         }
         else
         {
-            int a = Random.Range(0, 100);
-
-            if (a < PersentAds)
+            if (Random.Range(0, 100) < PersentAds)
             {
                 ActiveAds = true;
             }

@@ -38,9 +38,7 @@ public class FullAD_Ingame : MonoBehaviour {
     {
         if (ActiveAds)
         {
-            int a = Random.Range(0, 100);
-
-            if (a < PersentAds)
+            if (Random.Range(0, 100) < PersentAds)
 			     StartCoroutine("ReceiveAD");
 
             StartCoroutine("StreamTimeActiveAds_Interval");
