@@ -78,14 +78,14 @@ public class Game_Script_Armor : MonoBehaviour {
 	/// Ranks 0 to 3 get their own colours; any higher rank falls back to white.
 	/// </summary>
 	void ChangeHero_UI_Glow(){
-		int[] GetHeroRank=new int[5];
-		GetHeroRank[0]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[0];
-		GetHeroRank[1]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[1];
-		GetHeroRank[2]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[2];
-		GetHeroRank[3]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[3];
-		GetHeroRank[4]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[4];
+		int[] HeroRank=new int[5];
+		HeroRank[0]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[0];
+		HeroRank[1]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[1];
+		HeroRank[2]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[2];
+		HeroRank[3]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[3];
+		HeroRank[4]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[4];
 		for(int i=0; i<5; i++){
-			switch(GetHeroRank[i]){
+			switch(HeroRank[i]){
 			case 0:
 				Sprite_HeroArmor_Glow[i].color = Color.blue;
 				break;
@@ -103,7 +103,7 @@ public class Game_Script_Armor : MonoBehaviour {
 				break;
 			}
 			// Star count is rank+1; the target need not have a SetStar receiver.
-			Ob_HeroArmor_Star[i].SendMessage("SetStar",GetHeroRank[i]+1,SendMessageOptions.DontRequireReceiver);
+			Ob_HeroArmor_Star[i].SendMessage("SetStar",HeroRank[i]+1,SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	/// <summary>
