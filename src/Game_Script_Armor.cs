@@ -78,12 +78,7 @@ public class Game_Script_Armor : MonoBehaviour {
 	/// Ranks 0 to 3 get their own colours; any higher rank falls back to white.
 	/// </summary>
 	void ChangeHero_UI_Glow(){
-		int[] HeroRank=new int[5];
-		HeroRank[0]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[0];
-		HeroRank[1]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[1];
-		HeroRank[2]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[2];
-		HeroRank[3]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[3];
-		HeroRank[4]=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank[4];
+		int[] HeroRank=Prime31.Singleton<DataManager>.Instance.gameData.HeroRank;
 		for(int i=0; i<5; i++){
 			switch(HeroRank[i]){
 			case 0:
